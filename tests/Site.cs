@@ -78,6 +78,31 @@ public sealed class Site : IDisposable {
         return await client.PostAsync(path, new FormUrlEncodedContent(form));
     }
     
+    /// <summary>Posts Register.aspx (with the query, if any) for a new user with the given password.</summary>
+    public static Task<HttpResponseMessage> Register(HttpClient client, string query, string user, string password) {
+        return Submit(client, "Register.aspx" + query,
+            "RegisterUser$ctl02$UserName", user,
+            "RegisterUser$ctl02$Password", password,
+            "RegisterUser$ctl02$ConfirmPassword", password,
+            "RegisterUser$ctl02$Email", NewUserName() + "@example.com",
+            "RegisterUser$CustomNavigationTemplateContainerID0$StepNextButtonButton", "Create User");
+    }
+    
+    public static Task<HttpResponseMessage> SignIn(HttpClient client, string query, string user, string password) {
+        return Submit(client, "Login.aspx" + query,
+            "LoginUser$UserName", user, "LoginUser$Password", password, "LoginUser$LoginButton", "Log In");
+    }
+    
+    /// <summary>The forms-authentication cookie the response sets, or null.</summary>
+    public static string AuthCookie(HttpResponseMessage response) {
+        IEnumerable<string> cookies;
+        return response.Headers.TryGetValues("Set-Cookie", out cookies) ? cookies.FirstOrDefault(c => c.StartsWith(".MONOAUTH=")) : null;
+    }
+    
+    public static string NewUserName() {
+        return "u" + Guid.NewGuid().ToString("N").Substring(0, 12);
+    }
+    
     public void Dispose() {
         if (!start.HasExited) {
             Process.Start("kill", "-TERM " + start.Id).WaitForExit();
