@@ -32,23 +32,18 @@ public class ChangePasswordTests {
     }
     
     [Fact]
-    public async Task RightCurrentPasswordChangesIt() {
+    public async Task OnlyTheRightCurrentPasswordChangesIt() {
         var client = site.NewClient();
         string user = Site.NewUserName();
         await Site.Register(client, "", user, "secret!123");
-        var response = await Change(client, "secret!123", "changed!456");
-        Assert.Contains("Your password has been changed!", await response.Content.ReadAsStringAsync());
+        
+        var refused = await Change(client, "wrong!123", "changed!456");
+        Assert.Contains("Password incorrect or New Password invalid.", await refused.Content.ReadAsStringAsync());
+        Assert.True(await SignsIn(user, "secret!123"));
+        
+        var changed = await Change(client, "secret!123", "changed!456");
+        Assert.Contains("Your password has been changed!", await changed.Content.ReadAsStringAsync());
         Assert.True(await SignsIn(user, "changed!456"));
         Assert.False(await SignsIn(user, "secret!123"));
-    }
-    
-    [Fact]
-    public async Task WrongCurrentPasswordKeepsTheOldOne() {
-        var client = site.NewClient();
-        string user = Site.NewUserName();
-        await Site.Register(client, "", user, "secret!123");
-        var response = await Change(client, "wrong!123", "changed!456");
-        Assert.Contains("Password incorrect or New Password invalid.", await response.Content.ReadAsStringAsync());
-        Assert.True(await SignsIn(user, "secret!123"));
     }
 }
