@@ -108,9 +108,8 @@ namespace My
                 get
                 {
                     T value = m_Context.Value;
-                    // The cast to object lets an unconstrained T be compared with null. A
-                    // value-type T is never null, so for it this branch never runs.
-                    if ((object)value == null)
+                    // A value-type T is never null, so for it this branch never runs.
+                    if (value == null)
                     {
                         value = new T();
                         // Store the new instance so later reads in the same context return it
